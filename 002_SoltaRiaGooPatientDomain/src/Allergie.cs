@@ -8,7 +8,7 @@ using Caliburn.Micro;
 namespace SoltaRia.GooPatient.Domain
 {
     [Table("Allergies")]
-    public class Allergie : PropertyChangedBase
+    public class Allergie : EditableEntity
     {
         #region ctor
         public Allergie()

@@ -8,7 +8,7 @@ using Caliburn.Micro;
 namespace SoltaRia.GooPatient.Domain
 {
     [Table("Conditions")]
-    public class Condition : PropertyChangedBase
+    public class Condition : EditableEntity
     {
         #region ctor
         public Condition()

@@ -8,7 +8,7 @@ using Caliburn.Micro;
 namespace SoltaRia.GooPatient.Domain
 {
     [Table("Emergencys")]
-    public class Emergency : PropertyChangedBase
+    public class Emergency : EditableEntity
     {
         #region ctor
         public Emergency()

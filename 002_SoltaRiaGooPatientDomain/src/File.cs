@@ -8,7 +8,7 @@ using Caliburn.Micro;
 namespace SoltaRia.GooPatient.Domain
 {
     [Table("Files")]
-    public class File
+    public class File : EditableEntity
     {
         #region ctor
         public File()

@@ -23,8 +23,9 @@ namespace SoltaRia.GooPatient.Domain
         public GooPatientContext(String connection) : base("name=GooPatientContext")
         {
             // The path is placed inside single quotes, so a path that contains a quote would break
-            // the connection string.
-            Database.Connection.ConnectionString = "Data Source = '" + connection + "';";
+            // the connection string. BinaryGUID is named so that Entity Framework's queries compare
+            // Guids in the form SQLite stores them.
+            Database.Connection.ConnectionString = "Data Source = '" + connection + "';BinaryGUID=True;";
             
             // A null initializer stops Entity Framework from creating or changing the schema; the
             // database must already match the model.
@@ -42,11 +43,6 @@ namespace SoltaRia.GooPatient.Domain
                .HasMany(b => b.Conditions)
                .WithRequired(f => f.Profile);
 
-            // This also maps Condition's Profile as optional, after it was mapped as required
-            // above; both mappings act on the same navigation.
-            modelBuilder.Entity<Condition>()
-                .HasOptional(u => u.Profile)
-                .WithOptionalPrincipal();
             /////
             /// Journals
             /// 

@@ -8,7 +8,7 @@ using Caliburn.Micro;
 namespace SoltaRia.GooPatient.Domain
 {
     [Table("Immunizations")]
-    public class Immunization : PropertyChangedBase
+    public class Immunization : EditableEntity
     {
         #region ctor
         public Immunization()

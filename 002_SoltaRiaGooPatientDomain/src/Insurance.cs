@@ -8,7 +8,7 @@ using Caliburn.Micro;
 namespace SoltaRia.GooPatient.Domain
 {
     [Table("Insurances")]
-    public class Insurance : PropertyChangedBase
+    public class Insurance : EditableEntity
     {
         #region ctor
         public Insurance()

@@ -8,7 +8,7 @@ using Caliburn.Micro;
 namespace SoltaRia.GooPatient.Domain
 {
     [Table("Medications")]
-    public class Medication : PropertyChangedBase
+    public class Medication : EditableEntity
     {
         #region ctor
         public Medication()

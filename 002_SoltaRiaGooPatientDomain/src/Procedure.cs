@@ -8,7 +8,7 @@ using Caliburn.Micro;
 namespace SoltaRia.GooPatient.Domain
 {
     [Table("Procedures")]
-    public class Procedure : PropertyChangedBase
+    public class Procedure : EditableEntity
     {
         #region ctor
         public Procedure()

@@ -74,6 +74,7 @@ namespace SoltaRia.GooPatient.Applications.Controllers
 
         public void Initialize()
         {
+            entityController.Initialize();
             shellViewModel.ExitCommand = exitCommand;
         }
 

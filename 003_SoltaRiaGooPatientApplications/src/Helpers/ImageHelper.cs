@@ -293,6 +293,26 @@ namespace SoltaRia.GooPatient.Applications.Helpers
             return new Size(newWidth, newHeight);
         }
 
+        /// <summary>
+        /// Encodes the image into the stream in the given format; WPF has no icon encoder.
+        /// </summary>
+        public static void Save(this BitmapSource image, Stream stream, ImageFormat format)
+        {
+            BitmapEncoder encoder;
+            switch (format)
+            {
+                case ImageFormat.Bmp: encoder = new BmpBitmapEncoder(); break;
+                case ImageFormat.Gif: encoder = new GifBitmapEncoder(); break;
+                case ImageFormat.Jpeg: encoder = new JpegBitmapEncoder(); break;
+                case ImageFormat.Png: encoder = new PngBitmapEncoder(); break;
+                case ImageFormat.Tiff: encoder = new TiffBitmapEncoder(); break;
+                case ImageFormat.Wmp: encoder = new WmpBitmapEncoder(); break;
+                default: throw new NotSupportedException(format + " images cannot be encoded.");
+            }
+            encoder.Frames.Add(BitmapFrame.Create(image));
+            encoder.Save(stream);
+        }
+
         public static byte[] ConvertImageToByteArray(this BitmapSource imageToConvert, ImageFormat formatOfImage)
         {
             if (imageToConvert == null) return null;

@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using System.Data.Objects;
+using System.Data.Entity;
 using System.Linq;
 
 namespace SoltaRia.GooPatient.Applications.Services
@@ -16,19 +16,34 @@ namespace SoltaRia.GooPatient.Applications.Services
         /// Every list change is mirrored into this set, so the collection and the backing store
         /// stay in step.
         /// </summary>
-        private readonly IObjectSet<T> objectSet;
+        private readonly DbSet<T> objectSet;
+
+        /// <summary>
+        /// Filled with the set's stored entities; only later changes are mirrored into the set.
+        /// </summary>
+        public EntityObservableCollection(DbSet<T> objectSet)
+        {
+            this.objectSet = objectSet;
+            foreach (T item in objectSet)
+            {
+                base.InsertItem(Count, item);
+            }
+        }
 
         protected override void InsertItem(int index, T item)
         {
             // Added to the set before the list, so a failure in the set leaves the list unchanged.
-            objectSet.AddObject(item);
+            // An entity the context already tracks, such as one brought back by a cancelled
+            // dialog, is not added again.
+            if (!objectSet.Local.Contains(item))
+                objectSet.Add(item);
             base.InsertItem(index, item);
         }
 
         protected override void RemoveItem(int index)
         {
             T item = this[index];            
-            objectSet.DeleteObject(item);
+            objectSet.Remove(item);
             base.RemoveItem(index);
         }
 
@@ -39,7 +54,7 @@ namespace SoltaRia.GooPatient.Applications.Services
             T[] todelete = this.ToArray();
             foreach (T toremove in todelete)
             {
-                objectSet.DeleteObject(toremove);
+                objectSet.Remove(toremove);
             }
             base.ClearItems();
         }
@@ -49,8 +64,8 @@ namespace SoltaRia.GooPatient.Applications.Services
             // Replacing an item is a delete of the old entity plus an add of the new one, not an
             // update.
             T old = this[index];            
-            objectSet.DeleteObject(old);
-            objectSet.AddObject(item);
+            objectSet.Remove(old);
+            objectSet.Add(item);
             base.SetItem(index, item);
         }
     }

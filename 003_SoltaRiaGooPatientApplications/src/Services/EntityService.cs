@@ -14,7 +14,7 @@ namespace SoltaRia.GooPatient.Applications.Services
     [Export(typeof(IEntityService))]
     internal class EntityService : IEntityService
     {
-        private GooPatientContainer entities;
+        private GooPatientContext entities;
         private ObservableCollection<Domain.Profile> profile;
         private ObservableCollection<Domain.Tag> tags;
         private ObservableCollection<Domain.File> files;
@@ -32,7 +32,7 @@ namespace SoltaRia.GooPatient.Applications.Services
         /// returns null. Each collection is built once, on its first read with Entities set, and
         /// kept even if Entities is replaced later.
         /// </summary>
-        public GooPatientContainer Entities
+        public GooPatientContext Entities
         {
             get { return entities; }
             set { entities = value; }
@@ -47,10 +47,12 @@ namespace SoltaRia.GooPatient.Applications.Services
                 if (profile == null && entities != null)
                 {
                     // ToArray runs the query so profiles and every listed navigation, including
-                    // the nested Journals.Tags and Journals.Files, load in one go. The array is
+                    // the nested Journals.Tags, load in one go; SQLite cannot join Journals.Files
+                    // into the same query, so the files load in a second one. The arrays are
                     // discarded. The collection below wraps entities.Profiles, whose objects the
                     // context then already holds.
-                    entities.Profiles.Include("Conditions").Include("Medications").Include("Insurances").Include("Emergencys").Include("Allergies").Include("Immunizations").Include("Procedures").Include("Journals").Include("Journals.Tags").Include("Journals.Files").ToArray();
+                    entities.Profiles.Include("Conditions").Include("Medications").Include("Insurances").Include("Emergencys").Include("Allergies").Include("Immunizations").Include("Procedures").Include("Journals").Include("Journals.Tags").ToArray();
+                    entities.Profiles.Include("Journals.Files").ToArray();
                     profile = new EntityObservableCollection<Domain.Profile>(entities.Profiles);
                 }
                 return profile;

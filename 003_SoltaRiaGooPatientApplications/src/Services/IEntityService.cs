@@ -9,7 +9,7 @@ namespace SoltaRia.GooPatient.Applications.Services
     {
         /// <summary>Gets or sets the entities context of the database.</summary>
 
-        GooPatientContainer Entities { get; set; }
+        GooPatientContext Entities { get; set; }
         /// <summary>Gets the Profiles.</summary>
         ObservableCollection<Profile> Profiles { get; }
         /// <summary>Gets the Conditions.</summary>

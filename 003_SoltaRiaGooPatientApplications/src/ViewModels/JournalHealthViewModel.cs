@@ -368,7 +368,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
         {
             // Enabled for a null or empty value, or for a path that exists on disk. A path that
             // does not exist disables the command.
-            return file == null || string.IsNullOrEmpty(file.ToString()) || File.Exists(file.ToString());
+            return file == null || string.IsNullOrEmpty(file.ToString()) || System.IO.File.Exists(file.ToString());
         }
 
         public DelegateCommand EditTag

@@ -386,6 +386,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
 
 		private void ShowAboutMessage()
 		{
+			messageService.ShowMessage(View, Title);
 		}
 	}
 }

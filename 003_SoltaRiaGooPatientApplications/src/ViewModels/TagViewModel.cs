@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Waf.Applications.Services;
 using SoltaRia.GooPatient.Applications.Controllers;
 using SoltaRia.GooPatient.Applications.Services;
 using SoltaRia.GooPatient.Applications.Views;

@@ -36,6 +36,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
         public WebCameraViewModel(IWebCameraView view)
             : base(view)
         {
+            CaptureImage = new DelegateCommand(() => Image = ViewCore.CaptureFrame());
         }
 
         /// <summary>

@@ -1,0 +1,11 @@
+using System;using System.Waf.Applications;
+
+namespace SoltaRia.GooPatient.Applications.Views
+{
+    /// <summary>
+    /// List of the profile's emergencys.
+    /// </summary>
+    public interface IEmergencysView : IView
+    {
+    }
+}

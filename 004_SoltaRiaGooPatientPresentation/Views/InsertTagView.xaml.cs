@@ -1,0 +1,30 @@
+using System.ComponentModel.Composition;
+using System.Windows;
+using SoltaRia.GooPatient.Applications.Views;
+
+namespace SoltaRia.GooPatient.Presentation.Views
+{
+    /// <summary>
+    /// Picks a tag, or adds a new one, to insert into a journal record.
+    /// </summary>
+    [Export(typeof(IInsertTagView))]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public partial class InsertTagView : Window, IInsertTagView
+    {
+        public InsertTagView()
+        {
+            InitializeComponent();
+        }
+
+        public void FocusFirstControl()
+        {
+            nameBox.Focus();
+        }
+
+        public void ShowDialog(object owner)
+        {
+            Owner = owner as Window;
+            ShowDialog();
+        }
+    }
+}
