@@ -8,6 +8,8 @@ namespace SoltaRia.GooPatient.Domain
     [Table("Profiles")]
     public class Profile : EditableEntity
     {
+        private byte[] image;
+
         #region ctor
         public Profile()
         {
@@ -51,7 +53,18 @@ namespace SoltaRia.GooPatient.Domain
         /// </summary>
         public int? BloodType { get; set; }
         public bool? Rh { get; set; }
-        public byte[] Image { get; set; }
+        /// <summary>
+        /// The picture; a new one is shown at once.
+        /// </summary>
+        public byte[] Image
+        {
+            get { return image; }
+            set
+            {
+                image = value;
+                NotifyOfPropertyChange("Image");
+            }
+        }
 
         /// <summary>
         /// The password's hash; empty when the profile has no password.

@@ -370,9 +370,9 @@ namespace SoltaRia.GooPatient.Applications.Controllers
                 if (tag != null)
                 {
                     journal.Tags.Add(tag);
-                    // Replaces every occurrence of "#word"; a shorter tag that is a prefix of a
-                    // longer one would also match inside it.
-                    sb.Replace("#" + tagText, "#" + tag.TagId.ToString());
+                    // Replaces every occurrence of "#word" that does not go on into a longer word,
+                    // so a shorter tag that is a prefix of a longer one leaves the longer one alone.
+                    sb = new StringBuilder(System.Text.RegularExpressions.Regex.Replace(sb.ToString(), "#" + System.Text.RegularExpressions.Regex.Escape(tagText) + @"(?!\w)", "#" + tag.TagId.ToString()));
                 }
             }
 
