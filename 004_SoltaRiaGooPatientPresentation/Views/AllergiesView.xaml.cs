@@ -1,30 +1,15 @@
 using System.ComponentModel.Composition;
-using System.Windows.Controls;
-using System.Windows.Input;
-using SoltaRia.GooPatient.Applications.ViewModels;
 using SoltaRia.GooPatient.Applications.Views;
 
 namespace SoltaRia.GooPatient.Presentation.Views
 {
     [Export(typeof(IAllergiesView))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class AllergiesView : UserControl, IAllergiesView
+    public partial class AllergiesView : DataListView, IAllergiesView
     {
         public AllergiesView()
         {
             InitializeComponent();
-        }
-
-        private AllergiesViewModel ViewModel => DataContext as AllergiesViewModel;
-
-        private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            DataListView.SyncSelectedItems(ViewModel?.SelectedItems, e);
-        }
-
-        private void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
-        {
-            DataListView.ExecuteOnRow(ViewModel?.Edit, grid, e);
         }
     }
 }

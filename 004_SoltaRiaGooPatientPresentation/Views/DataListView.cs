@@ -6,13 +6,19 @@ using System.Windows.Input;
 namespace SoltaRia.GooPatient.Presentation.Views
 {
     /// <summary>
-    /// What the seven list views share: the grid's selection copied into the view model's
-    /// SelectedItems, and a double-click on a row running Edit.
+    /// Base of the seven list views: the grid's selection is copied into the view model's
+    /// SelectedItems, and a double-click on a row runs Edit.
     /// </summary>
-    internal static class DataListView
+    public class DataListView : UserControl
     {
-        public static void SyncSelectedItems(IList selectedItems, SelectionChangedEventArgs e)
+        private object ViewModelMember(string name)
         {
+            return DataContext?.GetType().GetProperty(name)?.GetValue(DataContext);
+        }
+
+        protected void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var selectedItems = ViewModelMember("SelectedItems") as IList;
             if (selectedItems == null || !(e.OriginalSource is DataGrid)) return;
             foreach (var item in e.RemovedItems) selectedItems.Remove(item);
             foreach (var item in e.AddedItems)
@@ -21,12 +27,13 @@ namespace SoltaRia.GooPatient.Presentation.Views
             }
         }
 
-        public static void ExecuteOnRow(ICommand command, DataGrid grid, MouseButtonEventArgs e)
+        protected void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            if (command != null && ItemsControl.ContainerFromElement(grid, e.OriginalSource as DependencyObject) is DataGridRow
-                && command.CanExecute(null))
+            var edit = ViewModelMember("Edit") as ICommand;
+            if (edit != null && ItemsControl.ContainerFromElement((DataGrid)sender, e.OriginalSource as DependencyObject) is DataGridRow
+                && edit.CanExecute(null))
             {
-                command.Execute(null);
+                edit.Execute(null);
             }
         }
     }

@@ -1,30 +1,15 @@
 using System.ComponentModel.Composition;
-using System.Windows.Controls;
-using System.Windows.Input;
-using SoltaRia.GooPatient.Applications.ViewModels;
 using SoltaRia.GooPatient.Applications.Views;
 
 namespace SoltaRia.GooPatient.Presentation.Views
 {
     [Export(typeof(IMedicationsView))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class MedicationsView : UserControl, IMedicationsView
+    public partial class MedicationsView : DataListView, IMedicationsView
     {
         public MedicationsView()
         {
             InitializeComponent();
-        }
-
-        private MedicationsViewModel ViewModel => DataContext as MedicationsViewModel;
-
-        private void OnSelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            DataListView.SyncSelectedItems(ViewModel?.SelectedItems, e);
-        }
-
-        private void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
-        {
-            DataListView.ExecuteOnRow(ViewModel?.Edit, grid, e);
         }
     }
 }

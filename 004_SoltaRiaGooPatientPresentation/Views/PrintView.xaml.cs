@@ -16,14 +16,6 @@ namespace SoltaRia.GooPatient.Presentation.Views
         public PrintView()
         {
             InitializeComponent();
-            // PrintViewModel's Journals and Tag are plain properties, set after the view model
-            // became this DataContext: read the report's bindings again once shown.
-            Loaded += (s, e) =>
-            {
-                var viewModel = DataContext;
-                DataContext = null;
-                DataContext = viewModel;
-            };
         }
 
         private void OnPrint(object sender, RoutedEventArgs e)

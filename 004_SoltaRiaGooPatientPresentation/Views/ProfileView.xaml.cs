@@ -1,7 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Data;
 using SoltaRia.GooPatient.Applications.Views;
 
 namespace SoltaRia.GooPatient.Presentation.Views
@@ -13,15 +11,6 @@ namespace SoltaRia.GooPatient.Presentation.Views
         public ProfileView()
         {
             InitializeComponent();
-            // ProfileViewModel's seven tab views are plain properties, set by ProfileController
-            // after the view model became this DataContext: read them again once shown.
-            Loaded += (s, e) =>
-            {
-                foreach (TabItem tab in tabs.Items)
-                {
-                    BindingOperations.GetBindingExpression(tab, ContentProperty)?.UpdateTarget();
-                }
-            };
         }
 
         /// <summary>

@@ -73,6 +73,7 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             {
                 allergie.EndEdit();
                 allergie.AcceptChanges();
+                allergie.Refresh();
             }
             else
             {

@@ -102,6 +102,7 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             {
                 emergency.EndEdit();
                 emergency.AcceptChanges();
+                emergency.Refresh();
             }
             else
             {

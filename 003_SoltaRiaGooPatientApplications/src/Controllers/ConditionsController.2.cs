@@ -86,6 +86,7 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             {
                 medication.EndEdit();
                 medication.AcceptChanges();
+                medication.Refresh();
             }
             else
             {

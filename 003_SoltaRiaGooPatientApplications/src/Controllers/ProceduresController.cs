@@ -67,8 +67,8 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             var procedure = proceduresViewModel.SelectedItem;
             procedure.BeginEdit();
             var procedureViewModel = new ProcedureViewModel(ModuleController.Container.GetExportedValue<IProcedureView>(), procedure);
-            // Either branch closes the BeginEdit. Unlike allergies, an accepted procedure is also
-            // refreshed.
+            // Either branch closes the BeginEdit. An accepted procedure is also refreshed, so the
+            // list shows its new values.
             if (procedureViewModel.ShowDialog(owner))
             {
                 procedure.EndEdit();
