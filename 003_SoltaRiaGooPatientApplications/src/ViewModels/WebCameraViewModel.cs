@@ -6,8 +6,8 @@ using System.Waf.Applications;
 namespace SoltaRia.GooPatient.Applications.ViewModels
 {
     /// <summary>
-    /// Dialog model for the webcam window; Image holds the current frame and CaptureImage is
-    /// supplied from outside.
+    /// Dialog model for the webcam window; CaptureImage puts the view's current camera frame into
+    /// Image.
     /// </summary>
     public class WebCameraViewModel : WindowViewModel<IWebCameraView>
     {
