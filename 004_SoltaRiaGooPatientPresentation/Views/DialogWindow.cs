@@ -18,7 +18,7 @@ namespace SoltaRia.GooPatient.Presentation.Views
             Loaded += (s, e) => FocusFirstControl();
         }
 
-        public void FocusFirstControl()
+        public virtual void FocusFirstControl()
         {
             MoveFocus(new TraversalRequest(FocusNavigationDirection.First));
         }

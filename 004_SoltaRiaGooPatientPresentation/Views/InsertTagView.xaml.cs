@@ -9,22 +9,16 @@ namespace SoltaRia.GooPatient.Presentation.Views
     /// </summary>
     [Export(typeof(IInsertTagView))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class InsertTagView : Window, IInsertTagView
+    public partial class InsertTagView : DialogWindow, IInsertTagView
     {
         public InsertTagView()
         {
             InitializeComponent();
         }
 
-        public void FocusFirstControl()
+        public override void FocusFirstControl()
         {
             nameBox.Focus();
-        }
-
-        public void ShowDialog(object owner)
-        {
-            Owner = owner as Window;
-            ShowDialog();
         }
     }
 }

@@ -12,22 +12,16 @@ namespace SoltaRia.GooPatient.Presentation.Views
     /// </summary>
     [Export(typeof(IJournalRecordView))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class JournalRecordView : Window, IJournalRecordView
+    public partial class JournalRecordView : DialogWindow, IJournalRecordView
     {
         public JournalRecordView()
         {
             InitializeComponent();
         }
 
-        public void FocusFirstControl()
+        public override void FocusFirstControl()
         {
             textBox.Focus();
-        }
-
-        public void ShowDialog(object owner)
-        {
-            Owner = owner as Window;
-            ShowDialog();
         }
 
         /// <summary>

@@ -10,22 +10,16 @@ namespace SoltaRia.GooPatient.Presentation.Views
     /// </summary>
     [Export(typeof(IPasswordView))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class PasswordView : Window, IPasswordView
+    public partial class PasswordView : DialogWindow, IPasswordView
     {
         public PasswordView()
         {
             InitializeComponent();
         }
 
-        public void FocusFirstControl()
+        public override void FocusFirstControl()
         {
             passwordBox.Focus();
-        }
-
-        public void ShowDialog(object owner)
-        {
-            Owner = owner as Window;
-            ShowDialog();
         }
 
         /// <summary>

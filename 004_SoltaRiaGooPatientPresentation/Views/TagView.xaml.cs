@@ -12,22 +12,16 @@ namespace SoltaRia.GooPatient.Presentation.Views
     /// </summary>
     [Export(typeof(ITagView))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class TagView : Window, ITagView
+    public partial class TagView : DialogWindow, ITagView
     {
         public TagView()
         {
             InitializeComponent();
         }
 
-        public void FocusFirstControl()
+        public override void FocusFirstControl()
         {
             nameBox.Focus();
-        }
-
-        public void ShowDialog(object owner)
-        {
-            Owner = owner as Window;
-            ShowDialog();
         }
 
         /// <summary>

@@ -11,22 +11,16 @@ namespace SoltaRia.GooPatient.Presentation.Views
     /// </summary>
     [Export(typeof(IWebCameraView))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public partial class WebCameraView : Window, IWebCameraView
+    public partial class WebCameraView : DialogWindow, IWebCameraView
     {
         public WebCameraView()
         {
             InitializeComponent();
         }
 
-        public void FocusFirstControl()
+        public override void FocusFirstControl()
         {
             captureButton.Focus();
-        }
-
-        public void ShowDialog(object owner)
-        {
-            Owner = owner as Window;
-            ShowDialog();
         }
 
         /// <summary>
