@@ -79,8 +79,6 @@ namespace SoltaRia.GooPatient.Tests
 
                 shellView.Show();
                 program.Get<IEntityService>().Profiles.Add(new Profile());
-                // What a view with invalid input reports.
-                program.Shell.IsValid = false;
                 program.Messages.Answer = false;
                 program.Shell.ExitCommand.Execute(null);
 

@@ -68,9 +68,12 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             AddWeakEventListener(shellViewModel, ShellViewModelPropertyChanged);
         }
 
+        /// <summary>
+        /// False while a view reports invalid input or the pending changes fail validation.
+        /// </summary>
         public bool CanSave()
         {
-            return shellViewModel.IsValid;
+            return shellViewModel.IsValid && !entities.GetValidationErrors().Any();
         }
 
         /// <summary>
