@@ -240,12 +240,16 @@ namespace SoltaRia.Controls
         }
 
         /// <summary>
-        /// This handler needs the template to be applied first, because it touches popupButton and
-        /// both expander buttons directly.
+        /// This handler touches popupButton, both expander buttons and the layouts directly, so a
+        /// change made before the template is applied (in markup, say) updates nothing.
         /// </summary>
         private static void OnIsExpandedPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             OutlookPaneHeaderItem item = d as OutlookPaneHeaderItem;
+            if (item.popupButton == null)
+            {
+                return;
+            }
             bool isExpanded = (bool)e.NewValue;
             // Any open popup is dismissed through the popup button's Unchecked handler before the
             // layout switches.
@@ -292,9 +296,9 @@ namespace SoltaRia.Controls
 
         private void popup_IsMouseCapturedChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            if (popup.IsMouseCaptured)
+            if (popup.IsMouseCaptureWithin)
             {
-                popup.ReleaseMouseCapture();
+                Mouse.Capture(null);
             }
         }
 

@@ -324,8 +324,9 @@ namespace SoltaRia.Controls
 		{
 			// IsCollapsed is copied from IsHidden before the template parts are read. The
 			// IsCollapsed callback writes the value back into IsHidden, so the two always end up
-			// equal. WPF raises the callback only when the value actually changes.
-			IsCollapsed = IsHidden;
+			// equal. WPF raises the callback only when the value actually changes. SetCurrentValue
+			// leaves a binding on either property in place.
+			SetCurrentValue(IsCollapsedProperty, IsHidden);
 			base.OnApplyTemplate();
 			// A template may lack any of these parts; each field is then null and the code that
 			// uses it skips that step.
@@ -370,7 +371,7 @@ namespace SoltaRia.Controls
 			var op = (OutlookPaneItem)d;
 			var newValue = (bool)e.NewValue;
 			op.DoToggle(newValue);
-			op.IsHidden = newValue;
+			op.SetCurrentValue(IsHiddenProperty, newValue);
 		}
 
 		/// <summary>
@@ -421,9 +422,8 @@ namespace SoltaRia.Controls
 				// The position is relative to the header's top-left corner.
 				Point p = e.GetPosition(HeaderItem);
 
-				// Only the top and left edges are tested, so any point at or right of and below
-				// the header's origin counts as hovering.
-				if (p.X >= 0.0 && p.Y >= 0.0)
+				// Only a point inside the header's bounds counts as hovering.
+				if (p.X >= 0.0 && p.Y >= 0.0 && p.X <= HeaderItem.ActualWidth && p.Y <= HeaderItem.ActualHeight)
 				{
 					IsHovered = true;
 					ChangeVisualState(true);
@@ -474,7 +474,7 @@ namespace SoltaRia.Controls
 			{
 				Point p = e.GetPosition(HeaderItem);
 
-				if (p.X >= 0.0 && p.Y >= 0.0)
+				if (p.X >= 0.0 && p.Y >= 0.0 && p.X <= HeaderItem.ActualWidth && p.Y <= HeaderItem.ActualHeight)
 				{
 					IsHovered = true;
 					ChangeVisualState(true);

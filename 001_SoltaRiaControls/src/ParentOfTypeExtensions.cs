@@ -57,11 +57,11 @@ namespace SoltaRia.Controls
 
 
         /// <summary>
-        /// An element counts as an ancestor of itself.
+        /// An element counts as an ancestor of itself. A null element or descendant gives false.
         /// </summary>
         public static bool IsAncestorOf(this DependencyObject element, DependencyObject descendant)
         {
-            return element == null || descendant == null || (
+            return element != null && descendant != null && (
                (descendant == element) || descendant.GetParents().Contains(element));
         }
 

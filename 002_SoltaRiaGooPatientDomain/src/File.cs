@@ -49,9 +49,9 @@ namespace SoltaRia.GooPatient.Domain
                 if (!System.IO.File.Exists(Path)) return null;
                 Uri uri = null;
 
-                // The extension match is case-sensitive, so ".JPG" gives null; any extension not
-                // listed here also gives null.
-                switch (System.IO.Path.GetExtension(Path))
+                // The extension match ignores case, so ".JPG" is shown too; any extension not
+                // listed here gives null.
+                switch (System.IO.Path.GetExtension(Path).ToLowerInvariant())
                 {
                     case ".jpg":
                     case ".jpeg":

@@ -63,6 +63,7 @@ namespace SoltaRia.GooPatient.Domain
             // subclass could break the reflection lookups on the runtime type.
             ContextOptions.ProxyCreationEnabled = false;
             ObjectMaterialized += this.HandleObjectMaterialized;
+            SavingChanges += this.SavingChangesHandler;
         }
     
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using SoltaRia.GooPatient.Applications;
 using SoltaRia.GooPatient.Domain;
@@ -19,6 +20,21 @@ namespace SoltaRia.GooPatient.Tests
             Assert.Equal("#flu since monday, #fever", journal.TextTag);
             Assert.Equal(new[] { "flu", "fever" }, Journal.GetTagsWords(journal.TextTag));
             Assert.Equal(journal.TextTag, Journal.GetRealText(journal.Text, new[] { flu, fever }));
+        }
+
+        [Fact]
+        public void AttachedImageShowsWhateverTheCaseOfItsExtension()
+        {
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".JPG");
+            System.IO.File.WriteAllBytes(path, new byte[] { 1 });
+            try
+            {
+                Assert.Equal(new Uri(path), new File { Path = path }.ImageFile);
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
         }
 
         [Fact]

@@ -235,20 +235,21 @@ namespace SoltaRia.GooPatient.Applications.Controllers
 
         private void EditMethod()
         {
+            Journal editable = null;
             try
             {
                 if (journalHealthViewModel.SelectedItem == null)
                     return;
 
-                var editable = journalHealthViewModel.SelectedItem;
+                editable = journalHealthViewModel.SelectedItem;
                 editable.BeginEdit();
                 
                 JournalRecordViewModel journalRecordViewModel = new JournalRecordViewModel(ModuleController.Container.GetExportedValue<IJournalRecordView>(), editable);
 
                 if (journalRecordViewModel.ShowDialog(owner))
                 {
-                    editable.EndEdit();
                     SaveJournalRecord(editable, journalRecordViewModel);
+                    editable.EndEdit();
                     editable.Refresh();
                     journalHealthViewModel.TagsView.Refresh();
                     journalHealthViewModel.RefreshView();
@@ -261,9 +262,14 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             }
             catch (Exception ex)
             {
-                // Any failure in the edit dialog or save shows the stack trace as a warning
-                // instead of ending the application.
-                ModuleController.Container.GetExportedValue<IMessageService>().ShowWarning(null, ex.StackTrace);
+                // Any failure in the edit dialog or save cancels the edit, as Cancel does, and
+                // shows the error as a warning instead of ending the application.
+                if (editable != null)
+                {
+                    editable.CancelEdit();
+                    editable.RejectObjectGraphChanges();
+                }
+                ModuleController.Container.GetExportedValue<IMessageService>().ShowWarning(null, ex.Message);
             }
         }
 

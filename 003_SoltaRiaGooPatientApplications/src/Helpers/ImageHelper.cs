@@ -58,8 +58,8 @@ namespace SoltaRia.GooPatient.Applications.Helpers
                 bmp.DecodePixelHeight = decodePixelHeight;
             }
             // OnLoad decodes the whole image during EndInit, so the bitmap stays usable after the
-            // stream is disposed.
-            using (MemoryStream ms = new MemoryStream(imageData))
+            // stream is disposed. The stream is read-only, so the caller's array is never written.
+            using (MemoryStream ms = new MemoryStream(imageData, false))
             {
                 bmp.StreamSource = ms;
                 bmp.CacheOption = BitmapCacheOption.OnLoad;
@@ -81,7 +81,7 @@ namespace SoltaRia.GooPatient.Applications.Helpers
         }
 
         /// <summary>
-        /// Write errors are swallowed, so the caller cannot see a failed write here.
+        /// Write errors go on to the caller, so SaveImageToDisk reports a failed write.
         /// </summary>
         private static void SaveImageData(byte[] imageData, string filePath)
         {
@@ -98,6 +98,7 @@ namespace SoltaRia.GooPatient.Applications.Helpers
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -105,8 +106,8 @@ namespace SoltaRia.GooPatient.Applications.Helpers
         {
             byte[] result = null;
             BitmapEncoder encoder = null;
-            // Matching is case-insensitive and expects the leading dot; any other extension leaves
-            // the encoder null.
+            // Matching is case-insensitive and expects the leading dot; any other extension
+            // cannot be encoded.
             switch (preferredFormat.ToLower())
             {
                 case ".jpg":
@@ -134,14 +135,16 @@ namespace SoltaRia.GooPatient.Applications.Helpers
                 case ".wmp":
                     encoder = new WmpBitmapEncoder();
                     break;
+
+                default:
+                    throw new NotSupportedException(preferredFormat + " images cannot be encoded.");
             }
 
             if (image is BitmapSource)
             {
                 using (MemoryStream stream = new MemoryStream())
                 {
-                    // With no encoder the stream stays empty and an empty array is returned; a
-                    // non-bitmap source returns null.
+                    // A non-bitmap source returns null.
                     if (encoder != null)
                     {
                         encoder.Frames.Add(BitmapFrame.Create(image as BitmapSource));
@@ -217,13 +220,13 @@ namespace SoltaRia.GooPatient.Applications.Helpers
                 if (srcWidth > srcHeight)
                 {
                     thumbnailWidth = height;
-                    // Integer division rounds down, and the result can be 0 for very thin images.
-                    thumbnailHeight = (bimg.PixelHeight * thumbnailWidth / srcWidth);
+                    // Integer division rounds down; a very thin image still keeps one pixel.
+                    thumbnailHeight = Math.Max(1, bimg.PixelHeight * thumbnailWidth / srcWidth);
                 }
                 else
                 {
                     thumbnailHeight = height;
-                    thumbnailWidth = (bimg.PixelWidth * thumbnailHeight / srcHeight);
+                    thumbnailWidth = Math.Max(1, bimg.PixelWidth * thumbnailHeight / srcHeight);
                 }
 
                 double ScaleX = (double)thumbnailWidth / (double)srcWidth;

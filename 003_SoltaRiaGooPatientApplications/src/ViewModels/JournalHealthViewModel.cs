@@ -73,9 +73,11 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
                 try
                 {
                     var rq = WebRequest.Create(new Uri("http://ads.example/adv.xml")) as HttpWebRequest;
-                    var rs = (HttpWebResponse)rq.GetResponse();
-                    ModuleController.IsAdversting = true;
-                    RaisePropertyChanged("IsAdversting");
+                    using (var rs = (HttpWebResponse)rq.GetResponse())
+                    {
+                        ModuleController.IsAdversting = true;
+                        RaisePropertyChanged("IsAdversting");
+                    }
                 }
                 catch (Exception)
                 {

@@ -76,10 +76,10 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
                 // An empty value keeps the previous selection and list as they are.
                 if (TagsView != null && !string.IsNullOrEmpty(value))
                 {
-                    // This runs before Refresh, so it searches the list as filtered by the
-                    // previous value.
-                    SelectedTag = TagsView.Cast<Tag>().FirstOrDefault(t => t.Name.ToLower().StartsWith(value.ToLower()));
+                    // Refresh runs first, so the search covers the list as filtered by the new
+                    // value.
                     TagsView.Refresh();
+                    SelectedTag = TagsView.Cast<Tag>().FirstOrDefault(t => t.Name.ToLower().StartsWith(value.ToLower()));
                 }
             }
         }
