@@ -11,10 +11,10 @@ namespace SoltaRia.Controls
         {
             // handledEventsToo is true, so this runs even after a child marks the mouse-down
             // handled.
-            this.AddHandler( MouseDownEvent, new MouseButtonEventHandler( DataGridName_MouseDown ), true );
+            this.AddHandler( MouseDownEvent, new MouseButtonEventHandler( ADataGrid_MouseDown ), true );
         }
 
-        private void DataGridName_MouseDown( object sender, MouseButtonEventArgs e )
+        private void ADataGrid_MouseDown( object sender, MouseButtonEventArgs e )
         {
             // Marking it handled keeps the base DataGrid from acting on the click.
             e.Handled = true;

@@ -31,7 +31,7 @@ namespace SoltaRia.Controls
             // wrap only on the panel's width.
             var NewSize = new Size(Double.PositiveInfinity, Double.PositiveInfinity);
 
-            double Left = 0, Top = 0, ColumnHeight = 0;
+            double Left = 0, Top = 0, RowHeight = 0;
 
             foreach (UIElement crt in Children)
             {
@@ -41,18 +41,18 @@ namespace SoltaRia.Controls
                 // rather than being clipped.
                 if (Left + crt.DesiredSize.Width > availableSize.Width)
                 {
-                    Top += ColumnHeight;
+                    Top += RowHeight;
                     Left = 0;
-                    ColumnHeight = 0;
+                    RowHeight = 0;
                 }
 
                 Left += crt.DesiredSize.Width;
 
-                if (crt.DesiredSize.Height > ColumnHeight)
-                    ColumnHeight = crt.DesiredSize.Height;
+                if (crt.DesiredSize.Height > RowHeight)
+                    RowHeight = crt.DesiredSize.Height;
             }
 
-            Top += ColumnHeight;
+            Top += RowHeight;
 
             // Under infinite constraints the panel reports its content size; otherwise it takes
             // all the space offered.
@@ -69,7 +69,7 @@ namespace SoltaRia.Controls
                 return finalSize;
 
             TranslateTransform tt = null;
-            double Left = 0, Top = 0, ColumnHeight = 0;
+            double Left = 0, Top = 0, RowHeight = 0;
 
             foreach (UIElement crt in Children)
             {
@@ -86,9 +86,9 @@ namespace SoltaRia.Controls
 
                 if (Left + crt.DesiredSize.Width > finalSize.Width)
                 {
-                    Top += ColumnHeight;
+                    Top += RowHeight;
                     Left = 0;
-                    ColumnHeight = 0;
+                    RowHeight = 0;
                 }
 
                 // Every child is arranged at the origin; its visible position comes only from the
@@ -123,8 +123,8 @@ namespace SoltaRia.Controls
 
                 Left += crt.DesiredSize.Width;
 
-                if (crt.DesiredSize.Height > ColumnHeight)
-                    ColumnHeight = crt.DesiredSize.Height;
+                if (crt.DesiredSize.Height > RowHeight)
+                    RowHeight = crt.DesiredSize.Height;
             }
 
             return finalSize;

@@ -54,10 +54,10 @@ namespace SoltaRia.Controls
 
         static OutlookPaneHeaderItem()
         {
-            CollapsedHeaderProperty = DependencyProperty.Register("CollapsedHeader", typeof(object), typeof(OutlookPaneHeaderItem), new PropertyMetadata((PropertyChangedCallback)null));
-            CollapsedHeaderTemplateProperty = DependencyProperty.Register("CollapsedHeaderTemplate", typeof(DataTemplate), typeof(OutlookPaneHeaderItem), new PropertyMetadata((PropertyChangedCallback)null));
-            CollapsedStateButtonContentProperty = DependencyProperty.Register("CollapsedStateButtonContent", typeof(object), typeof(OutlookPaneHeaderItem), new PropertyMetadata((PropertyChangedCallback)null));
-            CollapsedStateButtonContentTemplateProperty = DependencyProperty.Register("CollapsedStateButtonContentTemplate", typeof(DataTemplate), typeof(OutlookPaneHeaderItem), new PropertyMetadata((PropertyChangedCallback)null));
+            CollapsedHeaderProperty = DependencyProperty.Register("CollapsedHeader", typeof(object), typeof(OutlookPaneHeaderItem), new PropertyMetadata(null));
+            CollapsedHeaderTemplateProperty = DependencyProperty.Register("CollapsedHeaderTemplate", typeof(DataTemplate), typeof(OutlookPaneHeaderItem), new PropertyMetadata(null));
+            CollapsedStateButtonContentProperty = DependencyProperty.Register("CollapsedStateButtonContent", typeof(object), typeof(OutlookPaneHeaderItem), new PropertyMetadata(null));
+            CollapsedStateButtonContentTemplateProperty = DependencyProperty.Register("CollapsedStateButtonContentTemplate", typeof(DataTemplate), typeof(OutlookPaneHeaderItem), new PropertyMetadata(null));
             // Items start expanded. Every change, including the first one away from the default,
             // resets the toggle buttons and raises Expanded or Collapsed.
             IsExpandedProperty = DependencyProperty.Register("IsExpanded", typeof(bool), typeof(OutlookPaneHeaderItem), new PropertyMetadata(true, new PropertyChangedCallback(OnIsExpandedPropertyChanged)));

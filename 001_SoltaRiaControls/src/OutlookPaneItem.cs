@@ -27,7 +27,7 @@ namespace SoltaRia.Controls
 		/// unloaded.
 		/// </summary>
 		private bool isLoaded;
-		private Grid layotRoot;
+		private Grid layoutRoot;
 		private OutlookPane outlookPane;
 
 		/// <summary>
@@ -332,7 +332,7 @@ namespace SoltaRia.Controls
 			// uses it skips that step.
 			headerItem = GetTemplateChild(ElementHeaderItemName) as ContentPresenter;
 			contentItem = GetTemplateChild(ElementContentItemName) as ContentPresenter;
-			layotRoot = GetTemplateChild(ElementRootName) as Grid;
+			layoutRoot = GetTemplateChild(ElementRootName) as Grid;
 
 			if (headerItem != null)
 			{
@@ -368,10 +368,10 @@ namespace SoltaRia.Controls
 		private static void OnIsCollapsedPropertyChanged(DependencyObject d,
 					   DependencyPropertyChangedEventArgs e)
 		{
-			var op = (OutlookPaneItem)d;
+			var item = (OutlookPaneItem)d;
 			var newValue = (bool)e.NewValue;
-			op.DoToggle(newValue);
-			op.SetCurrentValue(IsHiddenProperty, newValue);
+			item.DoToggle(newValue);
+			item.SetCurrentValue(IsHiddenProperty, newValue);
 		}
 
 		/// <summary>
@@ -515,7 +515,7 @@ namespace SoltaRia.Controls
 		/// is not a UIElement, and the header was not set locally. An explicitly assigned header is
 		/// never overwritten.
 		/// </summary>
-		internal static void PreparePrepareHeaderedContentControlContainerForItemOverride(
+		internal static void PrepareHeaderedContentControlContainerForItemOverride(
 			HeaderedContentControl element, object item, ItemsControl parent, Style parentItemContainerStyle)
 		{
 			if (element != item && !(item is UIElement) && HasDefaultValue(element, HeaderedContentControl.HeaderProperty))
@@ -702,7 +702,7 @@ namespace SoltaRia.Controls
 		/// </summary>
 		public Grid LayoutRoot
 		{
-			get { return layotRoot; }
+			get { return layoutRoot; }
 		}
 
 		/// <summary>
