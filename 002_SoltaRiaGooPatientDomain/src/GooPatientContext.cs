@@ -20,12 +20,12 @@ namespace SoltaRia.GooPatient.Domain
         /// The named connection entry chooses the provider; its connection string is then replaced
         /// by the file path given here.
         /// </summary>
-        public GooPatientContext(String connection) : base("name=GooPatientContext")
+        public GooPatientContext(String databasePath) : base("name=GooPatientContext")
         {
             // The path is placed inside single quotes, so a path that contains a quote would break
             // the connection string. BinaryGUID is named so that Entity Framework's queries compare
             // Guids in the form SQLite stores them.
-            Database.Connection.ConnectionString = "Data Source = '" + connection + "';BinaryGUID=True;";
+            Database.Connection.ConnectionString = "Data Source = '" + databasePath + "';BinaryGUID=True;";
             
             // A null initializer stops Entity Framework from creating or changing the schema; the
             // database must already match the model.
@@ -62,13 +62,13 @@ namespace SoltaRia.GooPatient.Domain
 
         public System.Data.Entity.Core.Objects.ObjectContext ObjectContext => ((System.Data.Entity.Infrastructure.IObjectContextAdapter)this).ObjectContext;
 
-        public void DeleteObject(object entry)
+        public void DeleteObject(object entity)
         {
             // A detached entity is skipped, because ObjectContext.DeleteObject would throw for an
             // object the context does not track.
-            if (this.Entry(entry).State != System.Data.Entity.EntityState.Detached)
+            if (this.Entry(entity).State != System.Data.Entity.EntityState.Detached)
             {
-                ObjectContext.DeleteObject(entry);
+                ObjectContext.DeleteObject(entity);
             }
         }
 
