@@ -13,13 +13,13 @@ namespace SoltaRia.GooPatient.Applications
 {
     public static class ExtensionMethods
     {
-        // Make life easier when validating string value lenght for the database
-        public static string ValidateString(this string s,int maxlenght)
+        // Make life easier when validating string value length for the database
+        public static string ValidateString(this string s,int maxLength)
         {
-            // Cuts the string to maxlenght characters; for example, "abcdef" with 4 gives "abcd".
+            // Cuts the string to maxLength characters; for example, "abcdef" with 4 gives "abcd".
             // Null and empty strings come back unchanged.
-            if (!string.IsNullOrEmpty(s) && s.Length > maxlenght)
-                return s.Substring(0, maxlenght);
+            if (!string.IsNullOrEmpty(s) && s.Length > maxLength)
+                return s.Substring(0, maxLength);
             return s;
         }
 

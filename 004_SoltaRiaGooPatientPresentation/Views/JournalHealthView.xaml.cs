@@ -25,8 +25,8 @@ namespace SoltaRia.GooPatient.Presentation.Views
         /// </summary>
         public void SaveState()
         {
-            var width = BindingOperations.GetBindingExpression(tagsColumn, ColumnDefinition.WidthProperty);
-            if (width != null) width.UpdateSource();
+            var widthBinding = BindingOperations.GetBindingExpression(tagsColumn, ColumnDefinition.WidthProperty);
+            if (widthBinding != null) widthBinding.UpdateSource();
         }
 
         /// <summary>

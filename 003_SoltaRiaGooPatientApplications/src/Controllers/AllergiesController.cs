@@ -96,8 +96,8 @@ namespace SoltaRia.GooPatient.Applications.Controllers
                 profile.Allergies.Remove(item);
                 // The item is also removed from the service-wide Allergies collection, but only
                 // when that holds an entry with the same AllergieId.
-                var cItem = ModuleController.Container.GetExportedValue<IEntityService>().Allergies;
-                if (cItem.FirstOrDefault(c => c.AllergieId.Equals(item.AllergieId)) != null)
+                var allergies = ModuleController.Container.GetExportedValue<IEntityService>().Allergies;
+                if (allergies.FirstOrDefault(c => c.AllergieId.Equals(item.AllergieId)) != null)
                     ModuleController.Container.GetExportedValue<IEntityService>().Allergies.Remove(item);
             }
         }

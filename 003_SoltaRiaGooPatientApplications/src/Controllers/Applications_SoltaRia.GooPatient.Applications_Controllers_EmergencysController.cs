@@ -50,7 +50,7 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             emergencysViewModel.Delete = new DelegateCommand(DeleteMethod, CanDelete);
 
             // Register PropertyChanged to fire update commands
-            AddWeakEventListener(emergencysViewModel, new PropertyChangedEventHandler(EmergencysViewModelPropertyChanged));
+            AddWeakEventListener(emergencysViewModel, EmergencysViewModelPropertyChanged);
 
             EmergencysView = emergencysViewModel.View;
 

@@ -52,7 +52,7 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             immunizationsViewModel.Delete = new DelegateCommand(DeleteMethod, CanDelete);
 
             // Register PropertyChanged to fire update commands
-            AddWeakEventListener(immunizationsViewModel, new PropertyChangedEventHandler(ImmunizationsViewModelPropertyChanged));
+            AddWeakEventListener(immunizationsViewModel, ImmunizationsViewModelPropertyChanged);
 
             // Exposes the view itself, so the caller can place it without knowing the view model.
             ImmunizationsView = immunizationsViewModel.View;

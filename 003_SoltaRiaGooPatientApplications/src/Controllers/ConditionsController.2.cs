@@ -107,14 +107,14 @@ namespace SoltaRia.GooPatient.Applications.Controllers
         {
             // ToArray copies the selection first, because removing items changes SelectedItems
             // during the loop.
-            foreach (Medication cond in medicationsViewModel.SelectedItems.ToArray())
+            foreach (Medication medication in medicationsViewModel.SelectedItems.ToArray())
             {
-                profile.Medications.Remove(cond);
+                profile.Medications.Remove(medication);
 
                 // The item is also removed from the entity service, but only when it is found
                 // there by MedicationId.
-                if (ModuleController.Container.GetExportedValue<IEntityService>().Medications.FirstOrDefault(c => c.MedicationId.Equals(cond.MedicationId)) != null)
-                    ModuleController.Container.GetExportedValue<IEntityService>().Medications.Remove(cond);
+                if (ModuleController.Container.GetExportedValue<IEntityService>().Medications.FirstOrDefault(c => c.MedicationId.Equals(medication.MedicationId)) != null)
+                    ModuleController.Container.GetExportedValue<IEntityService>().Medications.Remove(medication);
             }
         }
 

@@ -104,15 +104,14 @@ namespace SoltaRia.GooPatient.Applications.Controllers
         {
             // A copy is iterated because removing from the profile can change SelectedItems during
             // the loop.
-            foreach (var item in conditionsViewModel.SelectedItems.ToArray())
+            foreach (var condition in conditionsViewModel.SelectedItems.ToArray())
             {
-                var cond = item;
-                profile.Conditions.Remove(cond);
+                profile.Conditions.Remove(condition);
                 // Removal from the entity service happens only when a stored condition has a
                 // matching ConditionId; new, unsaved items are only taken off the profile.
-                var cond2=ModuleController.Container.GetExportedValue<IEntityService>().Conditions.FirstOrDefault(c => c.ConditionId.Equals(cond.ConditionId));
-                if (cond2 != null)
-                    ModuleController.Container.GetExportedValue<IEntityService>().Conditions.Remove(cond);
+                var storedCondition=ModuleController.Container.GetExportedValue<IEntityService>().Conditions.FirstOrDefault(c => c.ConditionId.Equals(condition.ConditionId));
+                if (storedCondition != null)
+                    ModuleController.Container.GetExportedValue<IEntityService>().Conditions.Remove(condition);
                 
             }
             

@@ -214,12 +214,12 @@ namespace SoltaRia.GooPatient.Applications.Controllers
             {
                 journal.EndEdit();
 
-                ObservableCollection<Journal> jcol = ModuleController.Container.GetExportedValue<IEntityService>().JournalHealth;
+                ObservableCollection<Journal> journals = ModuleController.Container.GetExportedValue<IEntityService>().JournalHealth;
                 // Adds to the shared journal collection only if it is loaded and does not already
                 // hold this id, so the record is not listed twice.
-                if (jcol != null)
-                    if (!jcol.Any(j => j.JournalId.Equals(journal.JournalId)))
-                        jcol.Add(journal);
+                if (journals != null)
+                    if (!journals.Any(j => j.JournalId.Equals(journal.JournalId)))
+                        journals.Add(journal);
                 profile.Journals.Add(journal);
                 SaveJournalRecord(journal, journalViewModel);
                 journalHealthViewModel.RefreshView();
@@ -328,9 +328,9 @@ namespace SoltaRia.GooPatient.Applications.Controllers
                 {
                     profile.Journals.Remove(journal);
 
-                    Journal jou = ModuleController.Container.GetExportedValue<IEntityService>().JournalHealth.FirstOrDefault(c => c.JournalId.Equals(journal.JournalId));
+                    Journal storedJournal = ModuleController.Container.GetExportedValue<IEntityService>().JournalHealth.FirstOrDefault(c => c.JournalId.Equals(journal.JournalId));
 
-                    if (jou != null)
+                    if (storedJournal != null)
                         ModuleController.Container.GetExportedValue<IEntityService>().JournalHealth.Remove(journal);
                 }
                 ModuleController.Container.GetExportedValue<IEntityController>().Save();

@@ -37,20 +37,20 @@ namespace SoltaRia.GooPatient.Applications.Controllers
 
         private readonly IMessageService messageService;
         private readonly IEntityController entityController;
-        private readonly ProfileController pofileController;
+        private readonly ProfileController profileController;
         private readonly IShellService shellService;
         private readonly ShellViewModel shellViewModel;
         private readonly DelegateCommand exitCommand;
 
         [ImportingConstructor]
-        public ModuleController(CompositionContainer container,IMessageService messageService, IPresentationService presentationService, IEntityController entityController, ProfileController bookController, ShellService shellService, ShellViewModel shellViewModel)
+        public ModuleController(CompositionContainer container,IMessageService messageService, IPresentationService presentationService, IEntityController entityController, ProfileController profileController, ShellService shellService, ShellViewModel shellViewModel)
         {
             Container = container;
             presentationService.InitializeCultures();
 
             this.messageService = messageService;
             this.entityController = entityController;
-            pofileController = bookController;
+            this.profileController = profileController;
             this.shellService = shellService;
             this.shellViewModel = shellViewModel;
             shellService.ShellView = shellViewModel.View;

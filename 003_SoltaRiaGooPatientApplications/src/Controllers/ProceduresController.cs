@@ -96,8 +96,8 @@ namespace SoltaRia.GooPatient.Applications.Controllers
                 profile.Procedures.Remove(item);
                 // The item is also removed from the service-wide Procedures collection, but only
                 // when that holds an entry with the same ProcedureId.
-                var cItem = ModuleController.Container.GetExportedValue<IEntityService>().Procedures;
-                if (cItem.FirstOrDefault(c =>c.ProcedureId.Equals(item.ProcedureId)) != null)
+                var procedures = ModuleController.Container.GetExportedValue<IEntityService>().Procedures;
+                if (procedures.FirstOrDefault(c =>c.ProcedureId.Equals(item.ProcedureId)) != null)
                     ModuleController.Container.GetExportedValue<IEntityService>().Procedures.Remove(item);
             }
  

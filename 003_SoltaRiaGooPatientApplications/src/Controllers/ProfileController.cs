@@ -47,7 +47,7 @@ namespace SoltaRia.GooPatient.Applications.Controllers
 
             profileViewModel = new ProfileViewModel(ModuleController.Container.GetExportedValue<IProfileView>(), this.Profile);
 
-            profileViewModel.PrintProfile = new DelegateCommand(PrintProfileMthod, CanPrintProfile);
+            profileViewModel.PrintProfile = new DelegateCommand(PrintProfileMethod, CanPrintProfile);
 
             InitConditionsController();
             InitMedicationsController();
@@ -81,9 +81,9 @@ namespace SoltaRia.GooPatient.Applications.Controllers
 
         private void InitImmunizationsController()
         {
-            var immunizationsConrtoller = new ImmunizationsController(Profile, this.profileViewModel.View);
-            immunizationsConrtoller.Initialize();
-            profileViewModel.ImmunizationsView = immunizationsConrtoller.ImmunizationsView;
+            var immunizationsController = new ImmunizationsController(Profile, this.profileViewModel.View);
+            immunizationsController.Initialize();
+            profileViewModel.ImmunizationsView = immunizationsController.ImmunizationsView;
         }
 
         private void InitAllergiesController()
@@ -166,7 +166,7 @@ namespace SoltaRia.GooPatient.Applications.Controllers
         }
 
         #region Private Methods
-        private void PrintProfileMthod()
+        private void PrintProfileMethod()
         {
             var selectPrintViewModel = new SelectPrintProfileViewModel(ModuleController.Container.GetExportedValue<ISelectPrintProfileView>());
 

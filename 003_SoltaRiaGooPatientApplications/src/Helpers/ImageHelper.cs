@@ -31,9 +31,8 @@ namespace SoltaRia.GooPatient.Applications.Helpers
 
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var u = ex.Message;
                 return false;
             }
         }
@@ -72,9 +71,8 @@ namespace SoltaRia.GooPatient.Applications.Helpers
                     using (BinaryWriter writer = new BinaryWriter(ms))
                         writer.Write(1);
                 }
-                catch (Exception eex)
+                catch (Exception)
                 {
-                    var u = eex.Message;
                 }
                 return bmp;
             }
@@ -177,7 +175,7 @@ namespace SoltaRia.GooPatient.Applications.Helpers
         /// <param name="width"></param>
         /// <param name="height"></param>
         /// <returns></returns>
-        public static ImageSource CreateResizedImage2 (ImageSource source, int width, int height)
+        public static ImageSource CreateResizedImage(ImageSource source, int width, int height)
         {
             // Uses the size in device-independent units, not pixels, as the input to the fit.
             int imageWidth = (int)source.Width;
@@ -229,8 +227,8 @@ namespace SoltaRia.GooPatient.Applications.Helpers
                     thumbnailWidth = Math.Max(1, bimg.PixelWidth * thumbnailHeight / srcHeight);
                 }
 
-                double ScaleX = (double)thumbnailWidth / (double)srcWidth;
-                double ScaleY = (double)thumbnailHeight / (double)srcHeight;
+                double ScaleX = (double)thumbnailWidth / srcWidth;
+                double ScaleY = (double)thumbnailHeight / srcHeight;
                 TransformGroup group = new TransformGroup();
                 group.Children.Add(new ScaleTransform(ScaleX, ScaleY));
                 thumbnail.Transform = group;
@@ -260,9 +258,8 @@ namespace SoltaRia.GooPatient.Applications.Helpers
                 if (bitmap.CanFreeze) bitmap.Freeze();
                 return bitmap;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var d = ex.Message;
                 return null;
             }
         }
@@ -328,9 +325,8 @@ namespace SoltaRia.GooPatient.Applications.Helpers
                     ret = ms.ToArray();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var o = ex.Message;
             }
             return ret;
         }

@@ -15,13 +15,13 @@ namespace SoltaRia.GooPatient.Applications.Services
     internal class EntityService : IEntityService
     {
         private GooPatientContext entities;
-        private ObservableCollection<Domain.Profile> profile;
+        private ObservableCollection<Domain.Profile> profiles;
         private ObservableCollection<Domain.Tag> tags;
         private ObservableCollection<Domain.File> files;
         private ObservableCollection<Domain.Condition> conditions;
         private ObservableCollection<Domain.Medication> medications;
         private ObservableCollection<Insurance> insurances;
-        private ObservableCollection<Emergency> emergency;
+        private ObservableCollection<Emergency> emergencys;
         private ObservableCollection<Allergie> allergies;
         private ObservableCollection<Immunization> immunizations;
         private ObservableCollection<Procedure> procedures;
@@ -44,7 +44,7 @@ namespace SoltaRia.GooPatient.Applications.Services
         {
             get
             {
-                if (profile == null && entities != null)
+                if (profiles == null && entities != null)
                 {
                     // ToArray runs the query so profiles and every listed navigation, including
                     // the nested Journals.Tags, load in one go; SQLite cannot join Journals.Files
@@ -53,9 +53,9 @@ namespace SoltaRia.GooPatient.Applications.Services
                     // context then already holds.
                     entities.Profiles.Include("Conditions").Include("Medications").Include("Insurances").Include("Emergencys").Include("Allergies").Include("Immunizations").Include("Procedures").Include("Journals").Include("Journals.Tags").ToArray();
                     entities.Profiles.Include("Journals.Files").ToArray();
-                    profile = new EntityObservableCollection<Domain.Profile>(entities.Profiles);
+                    profiles = new EntityObservableCollection<Domain.Profile>(entities.Profiles);
                 }
-                return profile;
+                return profiles;
             }
         }
 
@@ -135,11 +135,11 @@ namespace SoltaRia.GooPatient.Applications.Services
         {
             get
             {
-                if (emergency == null && entities != null)
+                if (emergencys == null && entities != null)
                 {
-                    emergency = new EntityObservableCollection<Emergency>(entities.Emergencys);
+                    emergencys = new EntityObservableCollection<Emergency>(entities.Emergencys);
                 }
-                return emergency;
+                return emergencys;
             }
         }
 

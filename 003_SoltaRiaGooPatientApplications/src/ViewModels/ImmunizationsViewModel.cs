@@ -9,8 +9,8 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
     /// </summary>
     public class ImmunizationsViewModel : DataListViewModel<IImmunizationsView, Immunization>
     {
-        public ImmunizationsViewModel(IImmunizationsView view, IEnumerable<Immunization> immunization)
-            : base(view, immunization)
+        public ImmunizationsViewModel(IImmunizationsView view, IEnumerable<Immunization> immunizations)
+            : base(view, immunizations)
         {
         }
     }

@@ -48,7 +48,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
                     cvs.SortDescriptions.Add(new System.ComponentModel.SortDescription("Name", System.ComponentModel.ListSortDirection.Ascending));
                     // TagsView reads CVS, which is already assigned at this point, so this call
                     // does not rebuild it.
-                    TagsView.Filter = new Predicate<object>(Filter);
+                    TagsView.Filter = Filter;
                     RaisePropertyChanged("TagsView");
                 }
 
@@ -116,11 +116,11 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
 
         private void AddTagMethod()
         {
-            JournalHealthController jhc = ModuleController.Container.GetExportedValue<ShellViewModel>().JournalHealthController;
+            JournalHealthController journalHealthController = ModuleController.Container.GetExportedValue<ShellViewModel>().JournalHealthController;
 
-            if (jhc != null)
+            if (journalHealthController != null)
             {
-                Tag tag = jhc.SaveTag(Name);
+                Tag tag = journalHealthController.SaveTag(Name);
                 // Clearing Name first resets the name filter so the new tag is visible when it is
                 // selected.
                 Name = string.Empty;
@@ -157,16 +157,16 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
         private bool Filter(object tag)
         {
             Tag t = tag as Tag;
-            bool f_name = true;
+            bool nameMatches = true;
 
             if (!string.IsNullOrEmpty(Name) && !string.IsNullOrEmpty(t.Name))
-                f_name = t.Name.ToLower().StartsWith(Name.ToLower());
+                nameMatches = t.Name.ToLower().StartsWith(Name.ToLower());
 
             if (SelectedCategory == 0)
-                return f_name;
+                return nameMatches;
 
             if (t.Category == SelectedCategory && t.Category.HasValue)
-                return f_name;
+                return nameMatches;
 
             return false;
         }

@@ -121,13 +121,13 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             return profile != null;
 
         }
-        private void SetTagFilterMethod(object tag)
+        private void SetTagFilterMethod(object tagId)
         {
             Guid result;
             // The parameter's text must parse as a Guid, otherwise the selection is left alone. A
             // Guid with no matching tag sets SelectedTag to null, which shows all entries in tag
             // mode.
-            if (Guid.TryParse(tag.ToString(), out result))
+            if (Guid.TryParse(tagId.ToString(), out result))
             {
                 SelectedTag = tags.FirstOrDefault(t => t.TagId.Equals(result));
             }
@@ -138,7 +138,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             get { return this.profile; }
         }
 
-        private bool CanSetTagFilter(object tag)
+        private bool CanSetTagFilter(object tagId)
         {
             return true;
         }
@@ -177,7 +177,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             get { return ModuleController.Container.GetExportedValue<ITagsView>(); }
         }
 
-        #region TaggsView        
+        #region TagsView        
 
         internal void RefreshView()
         {
@@ -352,13 +352,13 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             }
         }
 
-        private void OpenFileMethod(object file)
+        private void OpenFileMethod(object path)
         {
             try
             {
                 // Hands the path to the shell, which opens it with the associated program. Any
                 // failure is shown as a warning instead of being thrown.
-                Process.Start(file.ToString());
+                Process.Start(path.ToString());
             }
             catch (Exception ex)
             {
@@ -366,11 +366,11 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             }
         }
 
-        private bool CanOpenFile(object file)
+        private bool CanOpenFile(object path)
         {
             // Enabled for a null or empty value, or for a path that exists on disk. A path that
             // does not exist disables the command.
-            return file == null || string.IsNullOrEmpty(file.ToString()) || System.IO.File.Exists(file.ToString());
+            return path == null || string.IsNullOrEmpty(path.ToString()) || System.IO.File.Exists(path.ToString());
         }
 
         public DelegateCommand EditTag

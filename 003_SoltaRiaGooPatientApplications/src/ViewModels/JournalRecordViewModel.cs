@@ -56,7 +56,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             cvs.SortDescriptions.Clear();
             cvs.SortDescriptions.Add(new System.ComponentModel.SortDescription("Name", System.ComponentModel.ListSortDirection.Ascending));
             // TagsFilter hides every tag until TagFilter has text, so the list starts empty.
-            TagsView.Filter = new Predicate<object>(TagsFilter);
+            TagsView.Filter = TagsFilter;
 
             // Files is a new collection filled from journal.Files. Adding or removing items here
             // changes only this collection, not journal.Files.
@@ -210,7 +210,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
                 if (result.IsValid)
                 {
                     // Only the path is recorded; the file's content is not copied.
-                    SaveFile(result.FileName);
+                    AddFile(result.FileName);
                 }
             }
             catch (Exception ex)
@@ -221,7 +221,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             }
         }
 
-        private void SaveFile(string filepath)
+        private void AddFile(string filepath)
         {
             File f = new File();
             f.Path = filepath;
@@ -277,7 +277,7 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
                     // The picture is attached only if the file really exists after saving.
                     if (!string.IsNullOrEmpty(pictureLocation) && System.IO.File.Exists(pictureLocation))
                     { 
-                        SaveFile(pictureLocation);
+                        AddFile(pictureLocation);
                     }
                 }
             }

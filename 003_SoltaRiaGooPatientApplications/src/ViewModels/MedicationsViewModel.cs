@@ -11,8 +11,8 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
 	/// </summary>
 	public class MedicationsViewModel : DataListViewModel<IMedicationsView,Medication >
     {
-        public MedicationsViewModel(IMedicationsView view, IEnumerable<Medication> medication)
-            : base(view, medication)
+        public MedicationsViewModel(IMedicationsView view, IEnumerable<Medication> medications)
+            : base(view, medications)
         {
         }
     }

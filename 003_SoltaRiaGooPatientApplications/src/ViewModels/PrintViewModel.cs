@@ -37,12 +37,12 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             get { return profile; }
         }
          
-        private object reporty;
+        private object report;
 
         public object Report
         {
-            get { return reporty; }
-            set { reporty = value; RaisePropertyChanged("Report"); }
+            get { return report; }
+            set { report = value; RaisePropertyChanged("Report"); }
         }
 
 

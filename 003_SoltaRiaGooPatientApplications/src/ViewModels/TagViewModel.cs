@@ -49,19 +49,19 @@ namespace SoltaRia.GooPatient.Applications.ViewModels
             Tag.Name = Tag.Name.Replace(" ", "_").ValidateString(50);
             // The match is ordinal and ignores case, and skips the tag itself, so "Blood_Test"
             // matches another tag named "blood_test".
-            var itemtag = tags.FirstOrDefault(t => String.Compare(t.Name, Tag.Name, StringComparison.OrdinalIgnoreCase) == 0 && (!t.Equals(Tag)));
-            if (itemtag != null)
+            var sameNameTag = tags.FirstOrDefault(t => String.Compare(t.Name, Tag.Name, StringComparison.OrdinalIgnoreCase) == 0 && (!t.Equals(Tag)));
+            if (sameNameTag != null)
             {
-                var item = ModuleController.Container.GetExportedValue<IMessageService>().ShowQuestion(View, String.Format(Strings.TagExistsMessage, Tag.Name));
-                if (item.HasValue && item.Value)
+                var answer = ModuleController.Container.GetExportedValue<IMessageService>().ShowQuestion(View, String.Format(Strings.TagExistsMessage, Tag.Name));
+                if (answer.HasValue && answer.Value)
                 {
                     // Merging rewrites this tag's id inside each journal's text to the other tag's
                     // id and links the other tag. The tag is then removed and everything is saved
                     // at once.
                     foreach (var journal in Tag.Journals)
                     {
-                        journal.Text = journal.Text.Replace(Tag.TagId.ToString(), itemtag.TagId.ToString());
-                        journal.Tags.Add(itemtag);
+                        journal.Text = journal.Text.Replace(Tag.TagId.ToString(), sameNameTag.TagId.ToString());
+                        journal.Tags.Add(sameNameTag);
                     }
                     if (ModuleController.Container.GetExportedValue<EntityService>().Tags.Contains(Tag))
                         ModuleController.Container.GetExportedValue<EntityService>().Tags.Remove(Tag);
